@@ -93,6 +93,7 @@ public class GameController : SC_Game
 
         Show(true);
         StartCoroutine(StartAD());
+        StartCoroutine(RobotEye(numEys));
         
     }
    

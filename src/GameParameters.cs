@@ -1,0 +1,5 @@
+public static class GameParameters 
+{
+	public static bool useStarsSystem;
+	public static int currentLevel;
+}
