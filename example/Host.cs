@@ -30,7 +30,6 @@ public static class Host
     public static bool Command(string line)
     {
         var words = (line ?? "quit").Trim().Split(' ', 2);
-        float seconds = 0;
         if (words[0] == "quit") return false;
         if (words[0] == "tap" && words.Length > 1) Tap(words[1]);
         else if (words[0] == "back")
@@ -38,7 +37,7 @@ public static class Host
             Engine.Frame(true);
             Engine.Frame();
         }
-        else if (words[0] == "wait" && words.Length > 1 && float.TryParse(words[1], CultureInfo.InvariantCulture, out seconds))
+        else if (words[0] == "wait" && words.Length > 1 && float.TryParse(words[1], CultureInfo.InvariantCulture, out float seconds))
             for (int i = 0; i < Math.Round(seconds / Time.deltaTime); i++) Engine.Frame();
         else if (words[0] == "show") Show();
         else Console.WriteLine("Commands: tap NAME, back, wait SECONDS, show, quit");
