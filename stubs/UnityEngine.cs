@@ -213,8 +213,9 @@ namespace UnityEngine
     public static class Application
     {
         public static void LoadLevel(int index) => Engine.next = index;
-        public static void LoadLevel(string name) => LoadLevel(Engine.scenes.FindIndex(s => s.name == name));
-        public static AsyncOperation LoadLevelAsync(string name) => Engine.loading = new AsyncOperation { scene = Engine.scenes.FindIndex(s => s.name == name) };
+        public static void LoadLevel(string name) => LoadLevel(Index(name));
+        public static AsyncOperation LoadLevelAsync(string name) => Engine.loading = new AsyncOperation { scene = Index(name) };
+        static int Index(string name) => Engine.scenes.FindIndex(s => s.name == name);
     }
 
     public class AsyncOperation
