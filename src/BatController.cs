@@ -35,6 +35,7 @@ public class BatController : MonoBehaviour {
             else
             {
                 recTrans.anchoredPosition = standRecTrans;
+                recTrans.rotation = Quaternion.identity;
                 hand.sprite = handSp[0];
                 punchUp = false;
                 inUp = false;

@@ -147,6 +147,7 @@ namespace UnityEngine
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public void Rotate(float x, float y, float z) => angle = (angle + z) % 360;
+        public Quaternion rotation { set => angle = 0; }
 
         public void SetParent(Transform p)
         {
@@ -160,6 +161,8 @@ namespace UnityEngine
         public Vector2 anchoredPosition, sizeDelta;
         public override string ToString() => "at " + anchoredPosition + (sizeDelta.x > 0 ? " size " + sizeDelta : "") + (angle != 0 ? $" turned {angle:0}" : "");
     }
+
+    public struct Quaternion { public static Quaternion identity => default; }
 
     public struct Vector2
     {

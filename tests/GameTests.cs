@@ -225,7 +225,7 @@ public class GameTests
         Frames(23);
         Assert.Equal("rest", Get<Image>("Bat hand").sprite.name);
         Assert.False(Active("Shuriken"));
-        Assert.Equal(Vector2.zero, Position("Bat hand"));
+        Assert.Equal("at (0, 0)", Get<RectTransform>("Bat hand").ToString());
     }
 
     [Fact]
