@@ -53,6 +53,7 @@ public class GameController : SC_Game
 
     public void LvlScene()
     {
+        webCamTexture.Stop();
         Application.LoadLevel(1);
     }
 
