@@ -159,6 +159,6 @@ public static class Host
 
     static Sprite Sprite(string name) => new Sprite { name = name };
 
-    static void Set(object o, string field, object value) =>
+    public static void Set(object o, string field, object value) =>
         o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, value);
 }

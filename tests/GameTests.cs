@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -255,7 +254,7 @@ public class GameTests
     public void Level_select_without_goLevels_removes_itself()
     {
         GameParameters.useStarsSystem = false;
-        Before(1, () => typeof(SC_Levels).GetField("goLevels", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Get<SC_Levels>("Level select"), null));
+        Before(1, () => Host.Set(Get<SC_Levels>("Level select"), "goLevels", null));
         Host.Tap("Spider");
         Host.Tap("Levels");
         Assert.Null(Get<SC_Levels>("Level select"));
