@@ -42,12 +42,12 @@ public class Leafer : MonoBehaviour
         float x = rt.anchoredPosition.x;
         // Rate is fixed once per slide from the starting distance: 300 units away gives
         // sqrt(300)/5 ≈ 3.46 per second.
-        float dist = Mathf.Sqrt(Mathf.Abs(x - targetX)) / 5;
+        float rate = Mathf.Sqrt(Mathf.Abs(x - targetX)) / 5;
         // Eases in ever smaller steps and stops within 0.1 units of the target rather than
         // snapping onto it.
         while (Mathf.Abs(x-targetX) > 0.1f )
         {
-            x = Mathf.Lerp(x, targetX, dist * Time.deltaTime);
+            x = Mathf.Lerp(x, targetX, rate * Time.deltaTime);
             rt.anchoredPosition = new Vector2(x,0);
             yield return null;
         }
