@@ -52,13 +52,13 @@ public class SC_Loading : MScene
 	
 	#endregion
 
-    #region newCode
+    #region Promo vars
     [SerializeField]
     private Image promoBoard;
     [SerializeField]
     private Sprite[] promoScreen;
     #endregion
-    #region newFunctional
+    #region Promo
     IEnumerator Promo()
     {
         // Each picture shows 0.5 s, so 4 pictures keep the loading screen at least 2 s; with none,
