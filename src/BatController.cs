@@ -8,12 +8,12 @@ public class BatController : MonoBehaviour {
     public Image hand;
     public Sprite[] handSp;
     public RectTransform recTrans;
-    Vector2 standRecTrans;
+    Vector2 restPosition;
     public GameObject suriken;
     // Use this for initialization
     void Start () {
         // The rest position is captured once, so every throw snaps back to the same spot.
-        standRecTrans = recTrans.anchoredPosition;
+        restPosition = recTrans.anchoredPosition;
 	}
 	
 	// Update is called once per frame
@@ -34,7 +34,7 @@ public class BatController : MonoBehaviour {
             }
             else
             {
-                recTrans.anchoredPosition = standRecTrans;
+                recTrans.anchoredPosition = restPosition;
                 recTrans.rotation = Quaternion.identity;
                 hand.sprite = handSp[0];
                 punchUp = false;
