@@ -8,7 +8,7 @@ public class SpiderController : MonoBehaviour {
 
     public bool handheroandspiderhero;
 
-    bool spiderWev, sw;
+    bool spiderWev, retracting;
     bool end;
 
     public GameObject[] handGoj;
@@ -69,17 +69,17 @@ public class SpiderController : MonoBehaviour {
                 // Flipping the origin makes the retract empty from the other end.
                 spiderHand.fillOrigin = 1;
                 spiderWev = false;
-                sw = true;
+                retracting = true;
             }
         }
         
-        if (sw)
+        if (retracting)
         {
             spiderHand.fillAmount -= 4 * Time.deltaTime;
             if (spiderHand.fillAmount == 0)
             {
                 spiderHand.fillOrigin = 0;
-                sw = false;
+                retracting = false;
                 spiderWev = false;
                 end = false;
             }
